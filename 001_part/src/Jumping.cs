@@ -90,7 +90,7 @@ public class Jumping : MonoBehaviour
 	protected void SetZeroVelocity()
 	{
 		bodyparts = gameObject.GetComponentsInChildren<Transform>();
-		foreach (Transform t in bodypart)
+		foreach (Transform t in bodyparts)
 		{
 			if (t.rigidbody != null)
 			{

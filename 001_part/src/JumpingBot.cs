@@ -65,7 +65,7 @@ public class JumpingBot : MonoBehaviour {
 	protected void SetZeroVelocity()
 	{
 		bodyparts = gameObject.GetComponentsInChildren<Transform>();
-		foreach (Transform t in bodypart)
+		foreach (Transform t in bodyparts)
 		{
 			if (t.rigidbody != null)
 			{

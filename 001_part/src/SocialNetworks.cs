@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public enum SocialNetwork { facebook = 0,vk = 1};
 
 
 public class SocialNetworks : Window, Dialog {
@@ -29,8 +28,6 @@ public class SocialNetworks : Window, Dialog {
 			currentSocailNetwork = SocialNetwork.facebook;
 		}
 			
-		PlayerPrefs.SetString("SocialNetworkRedirected", currentSocailNetwork.ToString());
-
 
 		if(PlayerPrefs.HasKey("SocialNetworkRedirected"))
 		{
