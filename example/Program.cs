@@ -14,7 +14,14 @@ public static class Program
 		string line;
 		while (!Application.quitAsked && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
-			Command(line.Trim());
+			try
+			{
+				Command(line.Trim());
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine(e.Message);
+			}
 			Print();
 		}
 	}
