@@ -162,6 +162,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = Copy((GameObject)original, null);
+			copy.name = original.name + "(Clone)";
 			copy.transform.localPosition = position;
 			copy.transform.localRotation = rotation;
 			return copy;

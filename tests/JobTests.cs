@@ -263,17 +263,16 @@ public class JobTests
 	{
 		Send("bot.Triggered");
 		Send("bot.Triggered");
-		GameObject[] bots = Named("bot");
-		Assert.Equal(2, bots.Length);
-		Assert.False(bots[0].GetComponent<Animator>().enabled);
-		float z = bots[1].transform.position.z;
+		Assert.False(GameObject.Find("bot").GetComponent<Animator>().enabled);
+		GameObject replacement = Named("bot(Clone)").Single();
+		float z = replacement.transform.position.z;
 		Assert.True(z >= 33);
 		for (int i = 0; i < 13; i++)
 			Assert.True(z <= 20 + 15 * i - 7.35f || z >= 20 + 15 * i, "near trigger " + i);
 		Program.Frames(1);
-		bots[1].transform.position = new Vector3(1, 1.5f, 190);
-		bots[1].SendMessage("Triggered");
-		Assert.Equal(2, Named("bot").Length);
+		Send("move bot(Clone) " + (190 - z));
+		Send("bot(Clone).Triggered");
+		Assert.Empty(Named("bot(Clone)(Clone)"));
 	}
 
 	[Fact]
@@ -297,7 +296,7 @@ public class JobTests
 		Assert.Equal("Fasadec", level.GetChild(0).gameObject.name);
 		ReverseTriggers();
 		Send("Level.SetStat");
-		GameObject[] stats = Named("Stat");
+		GameObject[] stats = Named("Stat(Clone)");
 		Assert.Equal(26, stats.Length);
 		Assert.Equal("34,75%", stats[0].GetComponent<TextMesh>().text);
 		Assert.Equal(new Vector3(0.3f, 4, 20), stats[0].transform.position);
