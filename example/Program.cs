@@ -44,10 +44,7 @@ public static class Program
 		{
 			string target = line.Substring(0, line.LastIndexOf('.'));
 			string[] call = line.Substring(target.Length + 1).Split(' ');
-			if (call.Length > 1)
-				Find(target).SendMessage(call[0], bool.Parse(call[1]));
-			else
-				Find(target).SendMessage(call[0]);
+			Find(target).SendMessage(call[0], call.Length > 1 ? (object)bool.Parse(call[1]) : null);
 		}
 		else
 			Console.WriteLine(Localization.Localize("help"));

@@ -257,14 +257,8 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray())
-			{
-				MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (c is MonoBehaviour && m != null)
-				{
+				if (c is MonoBehaviour && ((MonoBehaviour)c).Call(methodName, value))
 					received = true;
-					m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new object[] { value }, null);
-				}
-			}
 			if (!received)
 				Console.WriteLine("SendMessage " + methodName + " has no receiver on " + name);
 		}
@@ -427,11 +421,13 @@ namespace UnityEngine
 
 		bool Running { get { return enabled && GameObject.scene.Contains(gameObject) && gameObject.activeInHierarchy; } }
 
-		void Call(string method)
+		/// <summary>Calls the method of that name, private ones too, if the script has one.</summary>
+		internal bool Call(string method, object value = null)
 		{
-			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m != null)
-				m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+				m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new object[] { value }, null);
+			return m != null;
 		}
 
 		/// <summary>
