@@ -94,7 +94,11 @@ namespace UnityEngine
 		/// <summary>The keys the host holds down.</summary>
 		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 
+		/// <summary>The keys that were held when the last frame ended.</summary>
+		public static readonly HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
+
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !heldBefore.Contains(key); }
 	}
 
 	public static class PlayerPrefs
@@ -454,6 +458,8 @@ namespace UnityEngine
 					if (b.started && b.Running)
 						b.Call(method);
 			Time.time += Time.deltaTime;
+			Input.heldBefore.Clear();
+			Input.heldBefore.UnionWith(Input.held);
 			foreach (Routine r in routines.ToArray())
 				if (r.due <= Time.time)
 				{

@@ -159,8 +159,16 @@ public class JobTests
 		Assert.False(Shown("fbLock"));
 		Assert.True(Shown("Nick panel"));
 		Program.Frames(1);
+		Assert.True(Shown("Nick panel"));
+		Send("release Escape");
+		Program.Frames(1);
+		Send("hold Escape");
+		Program.Frames(1);
 		Assert.False(Shown("Nick panel"));
 		Assert.False(Application.quitAsked);
+		Send("release Escape");
+		Program.Frames(1);
+		Send("hold Escape");
 		Program.Frames(1);
 		Assert.True(Application.quitAsked);
 	}

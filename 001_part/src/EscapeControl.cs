@@ -11,7 +11,7 @@ public class EscapeControl : MonoBehaviour {
 
 
 	void Update () {
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			for(int i = 0; i < screenControl.Length;i++)
 			{
