@@ -17,7 +17,7 @@ public class Jumping : MonoBehaviour
 	protected float offset;
 
 	protected float offsetY;
-	Transform hibs;
+	Transform hips;
 	public Camera cam;
 
 	
@@ -156,7 +156,7 @@ public class Jumping : MonoBehaviour
 
 
 		
-		hibs = transform.FindChild("mixamorig:Hips");
+		hips = transform.FindChild("mixamorig:Hips");
 		anim = GetComponent<Animator>();
 		camPos = cam.transform.position;
 		// Camera offsets from the player come from the scene layout; only offsetY is used later,
@@ -334,21 +334,21 @@ public class Jumping : MonoBehaviour
 				
 				counterText.GetComponent<UILabel>().text = Localization.Localize("youTravelled") + " " + Mathf.RoundToInt(transform.position.z - startPos.z); 
 
-				RunningBeetweenWallsContol();
+				RunningBetweenWallsControl();
 			}
 		}
 
 
 		Vector3 camNewPos;
 		camNewPos.x = cam.transform.position.x;
-		camNewPos.y = hibs.transform.position.y + offsetY;
-		camNewPos.z = hibs.transform.position.z;
+		camNewPos.y = hips.transform.position.y + offsetY;
+		camNewPos.z = hips.transform.position.z;
 
 
 
 		// While running, the camera only moves forward with the hips; after a fall it follows them
 		// in either direction.
-		if(hibs.position.z > cam.transform.position.z || triggered)
+		if(hips.position.z > cam.transform.position.z || triggered)
 			cam.transform.position = camNewPos;
 
 
@@ -357,7 +357,7 @@ public class Jumping : MonoBehaviour
 
 
 		if (!win)
-			cam.transform.LookAt(hibs.transform.position + new Vector3(0, cameraHeightOffset,0));
+			cam.transform.LookAt(hips.transform.position + new Vector3(0, cameraHeightOffset,0));
 
 		LateButtonShow();
 
@@ -378,7 +378,7 @@ public class Jumping : MonoBehaviour
 
 	}
 
-	void RunningBeetweenWallsContol()
+	void RunningBetweenWallsControl()
 	{
 
 
@@ -443,7 +443,7 @@ public class Jumping : MonoBehaviour
 		win = true;
 		ShowEndGUI();
 		anim.Play("win");
-		DestoyWalls();
+		DestroyWalls();
 
 		winText.SetActive(true);
 	}
@@ -464,7 +464,7 @@ public class Jumping : MonoBehaviour
 		}
 		else
 		{
-			DestoyWalls();
+			DestroyWalls();
 		}
 	}
 
@@ -549,7 +549,7 @@ public class Jumping : MonoBehaviour
 
 	}
 
-	protected void DestoyWalls()
+	protected void DestroyWalls()
 	{
 		if(walls != null)
 			Destroy(walls);

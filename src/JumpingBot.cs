@@ -6,7 +6,7 @@ public class JumpingBot : MonoBehaviour {
 
 
 	Animator anim;
-	Transform hibs;
+	Transform hips;
 	
 	
 	Component[] ragdollParts;
@@ -123,14 +123,14 @@ public class JumpingBot : MonoBehaviour {
 	protected void Start()
 	{
 		
-		hibs = transform.FindChild("mixamorig:Hips");
+		hips = transform.FindChild("mixamorig:Hips");
 		anim = GetComponent<Animator>();
 		mainPlayer = GameObject.Find("playerRagdoll");
 		SwitchToRagdoll(false);
 		startPos = transform.position;
 		lastZpos = transform.position.y;
 		lastZpos = transform.position.z;
-			GetJumpPositoins();
+			GetJumpPositions();
 
 		anim.SetBool("notAbot",false);
 		// The bot starts running once the player comes within this random 0 to 4 units.
@@ -144,7 +144,7 @@ public class JumpingBot : MonoBehaviour {
 	/// trigger at z=50 with depth 2 gives 46 to 46.65. Sorting lets triggerCount walk the points in
 	/// order.
 	/// </summary>
-	void GetJumpPositoins()
+	void GetJumpPositions()
 	{
 		jumpPositions = new float[triggers.childCount];
 		for (int i = 0; i < triggers.childCount; i++)
@@ -166,7 +166,7 @@ public class JumpingBot : MonoBehaviour {
 		if(triggered)
 			return;
 
-		GenerateAnoutherBot();
+		GenerateAnotherBot();
 
 		triggered = true;
 
@@ -184,7 +184,7 @@ public class JumpingBot : MonoBehaviour {
 
 	}
 
-	public void GenerateAnoutherBot()
+	public void GenerateAnotherBot()
 	{
 		// The replacement spawns 30 units ahead and moves 1 unit at a time until it is at least 4
 		// units from every jump point. No bot spawns past the last jump point.
@@ -318,7 +318,7 @@ public class JumpingBot : MonoBehaviour {
 		}
 		else
 		{
-			DestoyWalls();
+			DestroyWalls();
 			
 		}
 	}
@@ -329,7 +329,7 @@ public class JumpingBot : MonoBehaviour {
 
 
 	
-	protected void DestoyWalls()
+	protected void DestroyWalls()
 	{
 		if(walls != null)
 			Destroy(walls);
