@@ -18,10 +18,10 @@ public class ObjectBuilderScript : MonoBehaviour {
 			return;
 
 
-		GameObject eField = Instantiate(Resources.Load("Fasadec"), transform.position , Quaternion.identity) as GameObject;
+		GameObject facade = Instantiate(Resources.Load("Fasadec"), transform.position , Quaternion.identity) as GameObject;
 
-		eField.transform.parent = transform;
-		eField.name = "Fasadec";
+		facade.transform.parent = transform;
+		facade.name = "Fasadec";
 
 	
 	}
@@ -78,22 +78,22 @@ public class ObjectBuilderScript : MonoBehaviour {
 	/// </summary>
 	public void SetStat()
 	{
-		float[] arrayFloat = new float[triggers.childCount];
+		float[] triggerPositions = new float[triggers.childCount];
 
 		for (int i = 0; i < triggers.childCount; i++)
 		{
 			
 			
-			arrayFloat[i] = triggers.GetChild(i).transform.position.z ;
+			triggerPositions[i] = triggers.GetChild(i).transform.position.z ;
 		}
 		
 		
-		System.Array.Sort(arrayFloat);
+		System.Array.Sort(triggerPositions);
 
-		for (int i = 0; i < arrayFloat.Length; i++)
+		for (int i = 0; i < triggerPositions.Length; i++)
 		{
 			
-			Debug.Log(arrayFloat[i]);
+			Debug.Log(triggerPositions[i]);
 		}
 
 
@@ -104,22 +104,22 @@ public class ObjectBuilderScript : MonoBehaviour {
 
 		for(int i = 0; i < statistics.Length;i++)
 		{
-			Vector3 spawnP = new Vector3(0.3f,4,arrayFloat[i]);
+			Vector3 spawnP = new Vector3(0.3f,4,triggerPositions[i]);
 
-		GameObject stammmm = Instantiate(Resources.Load("Stat"),spawnP,Quaternion.identity) as GameObject;
-			stammmm.GetComponent<TextMesh>().text = statistics[i];
+		GameObject statLabel = Instantiate(Resources.Load("Stat"),spawnP,Quaternion.identity) as GameObject;
+			statLabel.GetComponent<TextMesh>().text = statistics[i];
 			
 
 		
 
 
-			stammmm.transform.localScale *= 0.5f;
+			statLabel.transform.localScale *= 0.5f;
 
 
 			// The second label sits 2 units above the first and keeps full scale.
-			GameObject stammmm2 = Instantiate(Resources.Load("Stat"),spawnP + Vector3.up * 2,Quaternion.identity) as GameObject;
+			GameObject stat2Label = Instantiate(Resources.Load("Stat"),spawnP + Vector3.up * 2,Quaternion.identity) as GameObject;
 
-			stammmm2.GetComponent<TextMesh>().text = stat2[i];
+			stat2Label.GetComponent<TextMesh>().text = stat2[i];
 
 		}
 
