@@ -382,8 +382,6 @@ public class Jumping : MonoBehaviour
 	{
 
 
-		float x = centerXbetweenWalls + 0.25f;
-		float an = centerXbetweenWalls - 0.25f; ;
 
 		// The 0.25 units on either side of the center are a dead zone; outside it the animator
 		// steers back toward the middle.
