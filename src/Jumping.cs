@@ -168,7 +168,7 @@ public class Jumping : MonoBehaviour
 		startPos = transform.position;
 
 
-		lastZpos = transform.position.y;
+		lastYpos = transform.position.y;
 		lastZpos = transform.position.z;
 
 

@@ -128,7 +128,7 @@ public class JumpingBot : MonoBehaviour {
 		mainPlayer = GameObject.Find("playerRagdoll");
 		SwitchToRagdoll(false);
 		startPos = transform.position;
-		lastZpos = transform.position.y;
+		lastYpos = transform.position.y;
 		lastZpos = transform.position.z;
 			GetJumpPositions();
 
